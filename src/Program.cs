@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace Ut3FilesTool
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            // Both calls must run before the first form is created;
+            // SetCompatibleTextRenderingDefault throws once any window exists.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new Form1());
+        }
+    }
+}
