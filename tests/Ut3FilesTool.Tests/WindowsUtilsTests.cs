@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Ut3FilesTool.Tests
@@ -35,6 +36,28 @@ namespace Ut3FilesTool.Tests
             Assert.Equal(WindowsUtils.W32ErrorMessage(2), WindowsUtils.W32ErrorMessage(3));
             Assert.Equal("Connection refused", WindowsUtils.W32ErrorMessage(10061));
             Assert.Equal("Some sort of w32 error occurred: 42", WindowsUtils.W32ErrorMessage(42));
+        }
+
+        /// <summary>
+        /// Runs through the user32 stand-in, which reads held keys from USER32_KEYS_HELD.
+        /// </summary>
+        [Fact]
+        public void IsKeyPressedOnlyForHeldKeys()
+        {
+            Environment.SetEnvironmentVariable("USER32_KEYS_HELD", "17,16");
+            Assert.True(WindowsUtils.IsKeyPressed(Keys.ShiftKey));
+            Assert.False(WindowsUtils.IsKeyPressed(Keys.A));
+        }
+
+        [Fact]
+        public void ControlDCCreatesTheHandleAndGivesADC()
+        {
+            using (Control control = new Control())
+            {
+                Assert.False(control.IsHandleCreated);
+                Assert.NotEqual(IntPtr.Zero, WindowsUtils.ControlDC(control));
+                Assert.True(control.IsHandleCreated);
+            }
         }
     }
 }
