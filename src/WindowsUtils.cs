@@ -189,14 +189,14 @@ namespace Ut3FilesTool
 
         public static Color IntToColor(int color)
         {
-            // Bytes are read in COLORREF order, so r holds bits 16-23 (blue) and b the low byte
-            // (red); FromArgb(b, g, r) puts them back in place. Example: 0x0080FF gives R=255,
-            // G=128, B=0 with alpha 255. Bits above 23 are ignored.
+            // Bytes are read in COLORREF order, so b holds bits 16-23 (blue) and r the low byte
+            // (red). Example: 0x0080FF gives R=255, G=128, B=0 with alpha 255. Bits above 23 are
+            // ignored.
             int r, g, b;
-            r = ((color >> 16) & 0xFF);
+            b = ((color >> 16) & 0xFF);
             g = ((color >> 8) & 0xFF);
-            b = color & 0xFF;
-            return Color.FromArgb(b, g, r);
+            r = color & 0xFF;
+            return Color.FromArgb(r, g, b);
         }
 
         public static string GetHomeDir()
