@@ -37,7 +37,7 @@ namespace Ut3FilesTool
         /// </summary>
         public static bool IsKeyPressed(Keys k)
         {
-            int keyVal = (int)GetAsyncKeyState((int)k);
+            int keyVal = GetAsyncKeyState((int)k);
             // Keeps only the high bit, which is set while the key is held; the low "pressed since
             // last call" bit is ignored. Example: 0x8001 gives 1, 0x0001 gives 0.
             keyVal = (keyVal & 0x8000) >> 15;
